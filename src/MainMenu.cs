@@ -12,6 +12,9 @@ public class MainMenu : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        // A race paused or ended with Time.timeScale 0 may lead here, and the delayed buttons
+        // wait in scaled time, so the menu restores 1 as UIManagers does.
+        Time.timeScale = 1;
         // Start uses both of these without a null check, so the scene must hold a SoundController
         // and an IntegrationManager.
         soundController = (SoundController)FindObjectOfType(typeof(SoundController));

@@ -74,7 +74,7 @@ public class Settings : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the icon opposite to the current state and stores 0 or 1 under "Sound".
+    /// Shows the icon opposite to the current state and stores it under "IsSoundOn", 0 for on.
     /// </summary>
     private void SoundPressed()
     {
@@ -82,29 +82,29 @@ public class Settings : MonoBehaviour
          if(Constant.IsSoundOn())
         {
             soundImg.overrideSprite = ImgList[0];
-            PlayerPrefs.SetInt("Sound", 0);
+            PlayerPrefs.SetInt("IsSoundOn", 1);
         }
         else
         {
             soundImg.overrideSprite = ImgList[1];
-           PlayerPrefs.SetInt("Sound", 1);
+           PlayerPrefs.SetInt("IsSoundOn", 0);
         }
     }
 
     /// <summary>
-    /// Shows the icon opposite to the current state and stores 0 or 1 under "Music".
+    /// Shows the icon opposite to the current state and stores it under "IsMusicOn", 0 for on.
     /// </summary>
     private void MusicPressed()
     {
         if (Constant.IsMusicOn())
         { 
             musicImg.overrideSprite = ImgList[0];
-            PlayerPrefs.SetInt("Music", 0);
+            PlayerPrefs.SetInt("IsMusicOn", 1);
         }
         else
         {
             musicImg.overrideSprite = ImgList[1];
-            PlayerPrefs.SetInt("Music", 1);
+            PlayerPrefs.SetInt("IsMusicOn", 0);
         }
        
     }
