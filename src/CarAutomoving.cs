@@ -17,6 +17,7 @@ public class CarAutomoving : MonoBehaviour
     void Start()
     {
         speed = 1;
+        StartCoroutine(SpeedUp());
     }
 
     void FixedUpdate()

@@ -19,7 +19,8 @@ public class CarGeneration : MonoBehaviour
     public GameObject[] CarInGame;
     private int carCounter;
     /// <summary>
-    /// These are the lane x positions. The spawn calls below use the same numbers written inline.
+    /// These are the lane x positions. Value 2 places its cars at position[0] and [1]; the other
+    /// spawn calls write their lanes inline.
     /// </summary>
     private float[] position={-101,-127,-153};
     // Use this for initialization
@@ -90,6 +91,8 @@ public class CarGeneration : MonoBehaviour
                 for (int i = 0; i < 2; ++i)
                 {
 
+                    Instantiate(carModel[counter], new Vector3(position[i], Patch2Position[i].transform.position.y, Patch2Position[i].transform.position.z), player.transform.rotation);
+                    counter++;
                     if (counter >= 3)
                     {
                         counter = 0;
