@@ -127,13 +127,14 @@ public static class Scenes
         drive.Miles = Label("Miles");
         drive.listCoin = new GameObject[3];
         for (int i = 0; i < 3; i++)
+        {
             drive.listCoin[i] = Solid("coin" + i, -127, 200 + 50 * i, "coin");
+            drive.listCoin[i].AddComponent<pickup>();
+        }
         drive.coinPosition = new Transform[3];
         drive.Coin = Engine.Prefab("Coin");
         drive.Coin.tag = "coin";
         drive.Coin.AddComponent<Collider>();
-        foreach (GameObject coin in drive.listCoin)
-            coin.AddComponent<pickup>();
         drive.Coin.AddComponent<pickup>();
         drive.DustEffect = Engine.Prefab("DustEffect");
         drive.PowerEffect = new[] { Make("PowerEffect", active: false) };

@@ -125,7 +125,7 @@ namespace UnityEngine
         /// </summary>
         internal static IEnumerable<GameObject> Live()
         {
-            return objects.Where(g => g.activeSelf).ToList();
+            return objects.Where(g => g.activeSelf);
         }
 
         /// <summary>
