@@ -45,7 +45,7 @@ public class UIManagers : MonoBehaviour
         soundcontroller.ButtonClickPlay();
         Time.timeScale = 1;
         PausePanel.SetActive(false);
-        soundcontroller.MenuMusicPlay();
+        soundcontroller.BackGround();
         adsObj.DisplayScreen("GamePlay_UI");
     }
 

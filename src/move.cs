@@ -268,12 +268,12 @@ public class move : MonoBehaviour {
 
             other.gameObject.SetActive(false);
             
-            StopCoroutine(MangetDurration());
+            StopCoroutine("MangetDurration");
             GameObject[] go = GameObject.FindGameObjectsWithTag("coin");
             // A timeScale of 1.1 doubles as the magnet flag: pickup pulls coins only while it
             // equals 1.1f. MangetDurration sets it back to 1 after 10 seconds.
             Time.timeScale = 1.1f;            
-            StartCoroutine(MangetDurration());
+            StartCoroutine("MangetDurration");
             
         }else if(other.gameObject.tag == "powerUp"){
 
@@ -340,7 +340,7 @@ public class move : MonoBehaviour {
     IEnumerator PowerUp(){
 
        yield return new WaitForSeconds(4);
-       speed = 6;
+       speed = 5;
        powerEffect = false;
         foreach(GameObject temp in PowerEffect){
 
@@ -367,9 +367,9 @@ public class move : MonoBehaviour {
                 
                 var power = 1000;
                 // Constraints are cleared so the impulse can launch and spin the car: force 4000
-                // from world point (0,1,0), radius 100, upward modifier 1000.
+                // from the player's position, radius 100, upward modifier 1000.
                 other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-                other.gameObject.GetComponent<Rigidbody>().AddExplosionForce(power*4,Vector3.up,power*0.1f,power*1,ForceMode.Impulse);
+                other.gameObject.GetComponent<Rigidbody>().AddExplosionForce(power*4,transform.position,power*0.1f,power*1,ForceMode.Impulse);
                 // The smashed car is destroyed after 4 seconds, which also clears powerEffect and
                 // sets speed to 5.
                 StartCoroutine(localCar(other.gameObject));

@@ -43,13 +43,13 @@ public class timer : MonoBehaviour {
         float seconds = ((int)t % 60);
 
         // With LimtTime 30 and 12.7 seconds elapsed, this shows 18.
-        float newTime = LimtTime - seconds;
+        float newTime = LimtTime - (minutes * 60 + seconds);
         int newTimer = (int)newTime;
 
         remainTimer = newTimer; 
         
-        // Game over fires once the shown value reaches 1.
-        if(newTimer <= 1){
+        // Game over fires once the shown value reaches 1. It stops time, so it is sent only once.
+        if(newTimer <= 1 && Time.timeScale != 0){
             UIManager.SendMessage("GameOver");
 
         }

@@ -23,6 +23,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator routine;
+            public string name;
             public double due;
         }
 
@@ -215,9 +216,9 @@ namespace UnityEngine
                 Kill(child);
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
         {
-            Routine r = new Routine { owner = owner, routine = routine };
+            Routine r = new Routine { owner = owner, routine = routine, name = name };
             routines.Add(r);
             Step(r);
         }
@@ -225,6 +226,11 @@ namespace UnityEngine
         internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
         {
             routines.RemoveAll(r => r.owner == owner && (routine == null || r.routine == routine));
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner, string name)
+        {
+            routines.RemoveAll(r => r.owner == owner && r.name == name);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -148,9 +149,23 @@ namespace UnityEngine
             Engine.StopCoroutines(this, routine);
         }
 
+        /// <summary>
+        /// Starts the named method of this script as a coroutine that StopCoroutine(name) can stop.
+        /// </summary>
+        public void StartCoroutine(string methodName)
+        {
+            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopCoroutines(this, methodName);
+        }
+
         public void StopAllCoroutines()
         {
-            Engine.StopCoroutines(this, null);
+            Engine.StopCoroutines(this, (IEnumerator)null);
         }
 
         public static void print(object message)

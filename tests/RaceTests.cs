@@ -159,7 +159,8 @@ public class RaceTests : SceneTest
     [Fact]
     public void PowerUpBlastsTrafficForFourSeconds()
     {
-        Do("touch player powerUp", "touch player marker3");
+        Do("touch player powerUp", "touch player marker3", "wait 1");
+        Assert.Equal(6, Player.speed);
         Assert.True(Get("DestoryText").activeSelf);
         Assert.True(Get("PowerEffect").activeSelf);
         Assert.Contains("PlayOneShot PowerUp", Printed());
@@ -169,11 +170,13 @@ public class RaceTests : SceneTest
         Assert.Same(car.transform, Get("DustEffect(Clone)").transform.parent);
         Assert.Equal(RigidbodyConstraints.None, car.GetComponent<Rigidbody>().constraints);
         Assert.True(Get("HealthImage3").activeSelf);
-        Do("wait 4.1");
-        Assert.Null(Get("car0(Clone)"));
-        Assert.Null(Get("DustEffect(Clone)"));
+        Do("wait 3.1");
+        Assert.Equal(5, Player.speed);
         Assert.False(Get("DestoryText").activeSelf);
         Assert.False(Get("PowerEffect").activeSelf);
+        Do("wait 1");
+        Assert.Null(Get("car0(Clone)"));
+        Assert.Null(Get("DustEffect(Clone)"));
 
         Do("hit player car1(Clone)");
         Assert.False(Get("HealthImage3").activeSelf);
@@ -204,8 +207,15 @@ public class RaceTests : SceneTest
         Do("wait 28.5");
         Assert.Equal("2", Text("timeText"));
         Assert.False(Get("GameOverPanel").activeSelf);
+        Printed();
         Do("wait 1");
         Assert.True(Get("GameOverPanel").activeSelf);
+        Assert.Equal(2, Printed().Split("Show_Unity_Interstitial").Length);
+
+        Load("InGame");
+        Get("player").GetComponent<timer>().levelTime[0] = 90;
+        Do("wait 60.5");
+        Assert.Equal("30", Text("timeText"));
     }
 
     [Fact]
@@ -237,6 +247,7 @@ public class RaceTests : SceneTest
         Do("wait 0.1");
         Assert.Equal(stopped, Position("player"));
         Do("UIManager Resume", "wait 0.02");
+        Assert.Contains("AudioSource.Play inGame", Printed());
         Assert.Equal(1, Time.timeScale);
         Assert.False(Get("PausePanel").activeSelf);
         Assert.NotEqual(stopped, Position("player"));
