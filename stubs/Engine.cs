@@ -159,12 +159,20 @@ namespace UnityEngine
 
         static bool Message(MonoBehaviour b, string method, object arg)
         {
-            MethodInfo m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo m = Method(b, method);
             if (m == null)
                 return false;
             object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
             m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
             return true;
+        }
+
+        /// <summary>
+        /// The script's method so named, public or private, or null.
+        /// </summary>
+        internal static MethodInfo Method(MonoBehaviour b, string method)
+        {
+            return b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         }
 
         internal static void Awake(GameObject g, IEnumerable<Component> added)

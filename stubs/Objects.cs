@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -154,8 +153,7 @@ namespace UnityEngine
         /// </summary>
         public void StartCoroutine(string methodName)
         {
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+            Engine.StartCoroutine(this, (IEnumerator)Engine.Method(this, methodName).Invoke(this, null), methodName);
         }
 
         public void StopCoroutine(string methodName)
