@@ -129,7 +129,7 @@ public class CarGeneration : MonoBehaviour
         {
             if (g.transform.position.y > 1)
             {
-                Destroy(g.gameObject, 0.5f);
+                Destroy(g, 0.5f);
                 carCounter--;
             }
         }

@@ -44,8 +44,7 @@ public class Constant : MonoBehaviour
     public static int StarsObtained()
     {
         // Reads the key built from the unlocked level, e.g. level 3 gives "UnLockedLevel_3".
-        int starnum = PlayerPrefs.GetInt("UnLockedLevel_" + UnlockedLevel());
-        return starnum;
+        return PlayerPrefs.GetInt("UnLockedLevel_" + UnlockedLevel());
 
     }
 

@@ -37,7 +37,7 @@ public class MainMenu : MonoBehaviour
         soundController.ButtonClickPlay();
         // The panel is loaded from Resources by the name "LoadingPanel". It is centred under
         // ParentLoadingPanel and given the parent's scale.
-        GameObject Loading = (GameObject)GameObject.Instantiate(Resources.Load("LoadingPanel")) as GameObject;
+        GameObject Loading = (GameObject)GameObject.Instantiate(Resources.Load("LoadingPanel"));
         Loading.transform.parent = ParentLoadingPanel.transform;
         Loading.transform.localPosition = Vector3.zero;
         Loading.transform.localScale =ParentLoadingPanel.transform.localScale;

@@ -10,7 +10,7 @@ public class MovementOFDumpy : MonoBehaviour
     {
         speed = 6;
           // Needs an object named exactly "player" in the scene.
-          player = GameObject.Find("player").gameObject;
+          player = GameObject.Find("player");
 	}
 	
 	// Update is called once per frame

@@ -172,7 +172,6 @@ public class move : MonoBehaviour {
 	}
 
     void OnTriggerEnter(Collider other) {
-        Vector3 tempP = new Vector3(0,0,1510);
         // Lowercase "checkpoint" marks road-piece boundaries, while "checkPoint" further down is
         // the timer checkpoint. The two tags must stay distinct.
         if (other.gameObject.tag == "checkpoint") {
@@ -182,7 +181,7 @@ public class move : MonoBehaviour {
             if(other.gameObject.name != lastPatchName){
                 // The next piece in patche order jumps 1510 ahead. patche is used as a ring of
                 // four, so it needs at least four entries.
-                patche[counter].transform.position = patche[counter].transform.position + tempP;
+                patche[counter].transform.position = patche[counter].transform.position + new Vector3(0,0,1510);
                 counter++;
                 patchchecker++;
                 lastPatchName = other.gameObject.name;
@@ -269,7 +268,6 @@ public class move : MonoBehaviour {
             other.gameObject.SetActive(false);
             
             StopCoroutine("MangetDurration");
-            GameObject[] go = GameObject.FindGameObjectsWithTag("coin");
             // A timeScale of 1.1 doubles as the magnet flag: pickup pulls coins only while it
             // equals 1.1f. MangetDurration sets it back to 1 after 10 seconds.
             Time.timeScale = 1.1f;            
@@ -317,7 +315,7 @@ public class move : MonoBehaviour {
         soundController.LevelClear();
 
         yield return new WaitForSeconds(2);
-        other.gameObject.transform.position = new Vector3(other.gameObject.transform.position.x,other.gameObject.transform.position.y,other.gameObject.transform.position.z + 3020);
+        other.transform.position = new Vector3(other.transform.position.x,other.transform.position.y,other.transform.position.z + 3020);
 
 
     }
@@ -365,11 +363,10 @@ public class move : MonoBehaviour {
                 GameObject temp = Instantiate(DustEffect,other.gameObject.transform.position,transform.rotation) as GameObject;
                 temp.transform.parent = other.gameObject.transform;
                 
-                var power = 1000;
                 // Constraints are cleared so the impulse can launch and spin the car: force 4000
                 // from the player's position, radius 100, upward modifier 1000.
                 other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-                other.gameObject.GetComponent<Rigidbody>().AddExplosionForce(power*4,transform.position,power*0.1f,power*1,ForceMode.Impulse);
+                other.gameObject.GetComponent<Rigidbody>().AddExplosionForce(4000,transform.position,100,1000,ForceMode.Impulse);
                 // The smashed car is destroyed after 4 seconds, which also clears powerEffect and
                 // sets speed to 5.
                 StartCoroutine(localCar(other.gameObject));
