@@ -19,8 +19,7 @@ public class CarGeneration : MonoBehaviour
     public GameObject[] CarInGame;
     private int carCounter;
     /// <summary>
-    /// These are the lane x positions. Value 2 places its cars at position[0] and [1]; the other
-    /// spawn calls write their lanes inline.
+    /// These are the lane x positions. Value 2 places its cars at position[0] and [1].
     /// </summary>
     private float[] position={-101,-127,-153};
     // Use this for initialization
@@ -47,7 +46,7 @@ public class CarGeneration : MonoBehaviour
             {
                 print("Creat patch one car");
                 carCounter = carCounter + 2;
-                Instantiate(carModel[counter], new Vector3(-153, Patch1Position[0].transform.position.y, Patch1Position[0].transform.position.z), player.transform.rotation);
+                Instantiate(carModel[counter], new Vector3(position[2], Patch1Position[0].transform.position.y, Patch1Position[0].transform.position.z), player.transform.rotation);
 
                 // counter cycles 0, 1, 2 through carModel, so carModel needs at least three
                 // entries.
@@ -56,7 +55,7 @@ public class CarGeneration : MonoBehaviour
                 {
                     counter = 0;
                 }
-                Instantiate(carModel[counter], new Vector3(-101, Patch1Position[1].transform.position.y, Patch1Position[1].transform.position.z), player.transform.rotation);
+                Instantiate(carModel[counter], new Vector3(position[0], Patch1Position[1].transform.position.y, Patch1Position[1].transform.position.z), player.transform.rotation);
                 counter++;
                 if (counter >= 3)
                 {
@@ -75,7 +74,7 @@ public class CarGeneration : MonoBehaviour
                 for (int i = 0; i < 2; i++)
                 {
 
-                    Instantiate(carModel[counter], new Vector3(-127, Patch3Position[i].transform.position.y, Patch3Position[i].transform.position.z), player.transform.rotation);
+                    Instantiate(carModel[counter], new Vector3(position[1], Patch3Position[i].transform.position.y, Patch3Position[i].transform.position.z), player.transform.rotation);
                     counter++;
                     if (counter >= 3)
                     {

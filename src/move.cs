@@ -98,15 +98,15 @@ public class move : MonoBehaviour {
 
         // Clamp to the outer lanes. Reaching either edge ends a move in that direction and pins
         // lineNO to the real lane.
-        if(transform.position.x >= -101){
+        if(transform.position.x >= position[0]){
             
             right = false;
             lineNO = 2;
-            transform.position = new Vector3(-101,transform.position.y,transform.position.z);
-        }else if(transform.position.x <= -153){
+            transform.position = new Vector3(position[0],transform.position.y,transform.position.z);
+        }else if(transform.position.x <= position[2]){
 
             left = false;
-            transform.position = new Vector3(-153,transform.position.y,transform.position.z);
+            transform.position = new Vector3(position[2],transform.position.y,transform.position.z);
             lineNO = 0;
 
         }
@@ -132,7 +132,7 @@ public class move : MonoBehaviour {
             }
             leftCounterr += 0.15f;
             Vector3 tempPos  = Vector3.Lerp(startPos,endPos,leftCounterr);
-            if(tempPos.x >= -153){
+            if(tempPos.x >= position[2]){
 
                 // The car keeps moving forward while it slides sideways: tempPos carries the lane
                 // change, and the forward offsets keep speed applied.
@@ -206,19 +206,19 @@ public class move : MonoBehaviour {
 
                         // This is an exact float compare, so only a magnet sitting exactly on -101
                         // or -153 is moved. powerUp takes the magnet's y and z.
-                        if(Magnet.transform.position.x == -101){
+                        if(Magnet.transform.position.x == position[0]){
 
-                            Magnet.transform.position = new Vector3(-153,Magnet.transform.position.y,Magnet.transform.position.z);
-                            powerUp.transform.position = new Vector3(-101,Magnet.transform.position.y,Magnet.transform.position.z);
+                            Magnet.transform.position = new Vector3(position[2],Magnet.transform.position.y,Magnet.transform.position.z);
+                            powerUp.transform.position = new Vector3(position[0],Magnet.transform.position.y,Magnet.transform.position.z);
 
                             Magnet.SetActive(true);
                             powerUp.SetActive(true);
 
 
-                        }else if(Magnet.transform.position.x == -153){
+                        }else if(Magnet.transform.position.x == position[2]){
 
-                            Magnet.transform.position = new Vector3(-101,Magnet.transform.position.y,Magnet.transform.position.z);
-                            powerUp.transform.position = new Vector3(-153,Magnet.transform.position.y,Magnet.transform.position.z);
+                            Magnet.transform.position = new Vector3(position[0],Magnet.transform.position.y,Magnet.transform.position.z);
+                            powerUp.transform.position = new Vector3(position[2],Magnet.transform.position.y,Magnet.transform.position.z);
 
                             Magnet.SetActive(true);
                             powerUp.SetActive(true);
@@ -440,11 +440,11 @@ public class move : MonoBehaviour {
             left = false;
         }else if(lineNO == 2){
             left = true;
-            endPos = new Vector3(-127,transform.position.y,transform.position.z + 25) + Vector3.right;
+            endPos = new Vector3(position[1],transform.position.y,transform.position.z + 25) + Vector3.right;
         }else if(lineNO == 1){
 
             left = true;
-            endPos = new Vector3(-153,transform.position.y,transform.position.z + 25) + Vector3.right;
+            endPos = new Vector3(position[2],transform.position.y,transform.position.z + 25) + Vector3.right;
 
         }
         
@@ -462,12 +462,12 @@ public class move : MonoBehaviour {
         if(lineNO == 0){
             
             right = true;
-            endPos = new Vector3(-127,transform.position.y,transform.position.z + 25) + Vector3.right;
+            endPos = new Vector3(position[1],transform.position.y,transform.position.z + 25) + Vector3.right;
 
         }else if(lineNO == 1){
 
             right = true;
-            endPos = new Vector3(-101,transform.position.y,transform.position.z + 25) + Vector3.right;
+            endPos = new Vector3(position[0],transform.position.y,transform.position.z + 25) + Vector3.right;
 
         }else if(lineNO == 2){
             transform.Translate(-Vector3.forward * speed);
