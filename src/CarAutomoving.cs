@@ -12,7 +12,7 @@ public class CarAutomoving : MonoBehaviour
     private Ray rayLeft;
     private Ray rayforword;
     private RaycastHit hit;
-    private Vector3 tem;
+    private Vector3 rayOrigin;
     // Use this for initialization
     void Start()
     {
@@ -22,16 +22,16 @@ public class CarAutomoving : MonoBehaviour
 
     void FixedUpdate()
     {
-        tem = transform.position;
+        rayOrigin = transform.position;
         // The ray origin is raised 0.5 units above the car's pivot. The debug rays only show in
         // the Scene view.
-        tem.y = 0.5f + tem.y;
-        rayLeft =new Ray(tem,Vector3.left);
-        rayRight =new Ray(tem,Vector3.right);
-        rayforword = new Ray(tem,Vector3.forward);
-        Debug.DrawRay(tem,Vector3.left* 20);
-        Debug.DrawRay(tem,Vector3.forward * 50);
-        Debug.DrawRay(tem,Vector3.right * 20);
+        rayOrigin.y = 0.5f + rayOrigin.y;
+        rayLeft =new Ray(rayOrigin,Vector3.left);
+        rayRight =new Ray(rayOrigin,Vector3.right);
+        rayforword = new Ray(rayOrigin,Vector3.forward);
+        Debug.DrawRay(rayOrigin,Vector3.left* 20);
+        Debug.DrawRay(rayOrigin,Vector3.forward * 50);
+        Debug.DrawRay(rayOrigin,Vector3.right * 20);
         // This moves in local space by speed units per physics step, not per second. With speed 4
         // at a 0.02 s step that is 200 units per second.
         transform.Translate(-Vector3.forward * speed);

@@ -31,16 +31,16 @@ public class move : MonoBehaviour {
     private float distance = 26;
 
     private float lerpTime = 2;
-    private float counterr;
+    private float rightCounter;
     private Rigidbody rb;
     private float coverDistance;
     private int lineNumber;
-    private float leftCounterr;
+    private float leftCounter;
     private int coinCounter;
     private int lineNO;
     public Text coinText;
     public GameObject[] listCoin;
-    private int coinRE;
+    private int roadCycle;
     private bool magnetStatus;
     public GameObject powerUp;
     public GameObject Magnet;
@@ -118,8 +118,8 @@ public class move : MonoBehaviour {
             up = false;
             // The completion check runs before the increment. Vector3.Lerp clamps t at 1, so the
             // final step lands on endPos.
-            if(leftCounterr >= 1){
-                leftCounterr = 1;
+            if(leftCounter >= 1){
+                leftCounter = 1;
                 left = false;
 
                 up = true;
@@ -130,14 +130,14 @@ public class move : MonoBehaviour {
                 }
 
             }
-            leftCounterr += 0.15f;
-            Vector3 tempPos  = Vector3.Lerp(startPos,endPos,leftCounterr);
+            leftCounter += 0.15f;
+            Vector3 tempPos  = Vector3.Lerp(startPos,endPos,leftCounter);
             if(tempPos.x >= position[2]){
 
                 // The car keeps moving forward while it slides sideways: tempPos carries the lane
                 // change, and the forward offsets keep speed applied.
                 transform.position = tempPos + ( -Vector3.forward * speed );
-                leftCounterr = leftCounterr + 0.2f;
+                leftCounter = leftCounter + 0.2f;
                 transform.Translate(-Vector3.forward * speed);
 
             }else{
@@ -148,9 +148,9 @@ public class move : MonoBehaviour {
            
         }else if(right){
 
-            if(counterr >= 1){
+            if(rightCounter >= 1){
                 
-                counterr = 1;
+                rightCounter = 1;
                 right = false;
                  up = true;
                 lineNO++;
@@ -159,9 +159,9 @@ public class move : MonoBehaviour {
                     lineNO = 2;
                 }
             }
-            Vector3 tempPos  = Vector3.Lerp(startPos,endPos,counterr);
+            Vector3 tempPos  = Vector3.Lerp(startPos,endPos,rightCounter);
             transform.position = tempPos + ( -Vector3.forward * speed );
-            counterr = counterr + 0.2f;
+            rightCounter = rightCounter + 0.2f;
             transform.Translate(-Vector3.forward * speed);
 
         }else if(up){
@@ -186,23 +186,23 @@ public class move : MonoBehaviour {
                 patchchecker++;
                 lastPatchName = other.gameObject.name;
                   
-                // Each full cycle of four pieces increments coinRE. Cycle 2 hides the magnet and
+                // Each full cycle of four pieces increments roadCycle. Cycle 2 hides the magnet and
                 // the power-up. From cycle 3 on, every cycle swaps them between the outer lanes
                 // and shows them again.
                 if (counter > 3) {
                     counter = 0;
                     
-                    coinRE++;
+                    roadCycle++;
 
 
-                    if(coinRE == 2){
+                    if(roadCycle == 2){
 
                         Magnet.SetActive(false);
                         powerUp.SetActive(false);
 
                     }
                       
-                    if(coinRE >= 3){
+                    if(roadCycle >= 3){
 
                         // This is an exact float compare, so only a magnet sitting exactly on -101
                         // or -153 is moved. powerUp takes the magnet's y and z.
@@ -432,7 +432,7 @@ public class move : MonoBehaviour {
     /// ahead and 1 unit right of the lane, so the middle-lane target x is -126.
     /// </summary>
     public void OnLeft(){
-        leftCounterr = 0;
+        leftCounter = 0;
         startPos = transform.position;
 
          if(lineNO == 0){
@@ -457,7 +457,7 @@ public class move : MonoBehaviour {
     /// </summary>
     public void OnRight(){
 
-        counterr = 0;
+        rightCounter = 0;
         startPos = transform.position;
         if(lineNO == 0){
             
